@@ -610,7 +610,7 @@ public class FractionSettings : MonoBehaviour {
 				if(_landPartSettingsTemp.Base_food_b && _landPartSettingsTemp.Now_food >0)
 					food_plus += _landPartSettingsTemp.food;
 				if(_landPartSettingsTemp.Base_energy_b && _landPartSettingsTemp.Now_energy >0)
-					_landPartSettingsTemp.Now_energy -= _landPartSettingsTemp.food;
+					energy_plus += _landPartSettingsTemp.energy;
 				if(_landPartSettingsTemp.Base_mineral_b  && _landPartSettingsTemp.Now_mineral >0)
 					mineral_plus += _landPartSettingsTemp.mineral;
 				if(_landPartSettingsTemp.Base_technology_b && _landPartSettingsTemp.Now_technology >0)
@@ -630,13 +630,18 @@ public class FractionSettings : MonoBehaviour {
 	}
 	void SetResourcesSum()
 	{
+		food += food_plus;
+		energy += energy_plus;
+		mineral += mineral_plus;
+		technology += technology_plus;
+		money += money_plus;
 	}
 	public void SetArmySum()// создание юнитов
 	{
 		
 		if(PlayerControl)
 		{
-			
+			Army += army_plus;
 		}
 
 	}
@@ -985,10 +990,20 @@ public class FractionSettings : MonoBehaviour {
 	
 	public void SetPoints(int type)
 	{
+		if(type == 1)
+			PointFraction += 2;
+		if(type == 2)
+			PointFraction += 1;
+		LevelChecking ();
 	}
 
 	void LevelChecking()
 	{
+		if(PointFraction >= NextLevelPointFraction)
+		{
+			LevelFraction += 1;
+			NextLevelPointFraction *= 2;
+		}
 	}
 	public void InfoView()
 	{

@@ -88,8 +88,8 @@ public class GooglePlay : MonoBehaviour {
         ArmyCount += PlayerPrefs.GetInt("Structuring_14_ResearchCount", 0);
 
         WinnerCount = PlayerPrefs.GetInt("WinnerCount", WinnerCount);
-        // StrategCount comes from the faction points key, not from its own "StrategCount" key.
-        StrategCount = PlayerPrefs.GetInt("ST_ID1PointFractionAll", StrategCount);
+        // StrategCount comes from the player's points key, not from its own "StrategCount" key.
+        StrategCount = PlayerPrefs.GetInt("ST_ID1PointFraction", StrategCount);
 
         // This is the sum of five hero upgrade levels. For example, levels 3, 2, 1, 0 and 4 give
         // 10.

@@ -119,7 +119,7 @@ public class ShotingInTarget : MonoBehaviour
 
         if (Target != null)
         {
-            // Leaving range drops the target; a new one has to be assigned through SetTarget.
+            // Leaving range drops the target; the else branch below takes a new one.
             if (Vector3.Distance(Target.transform.position, transform.position) > DistanceToTarget)
             {
                 Target = null;
@@ -232,6 +232,8 @@ public class ShotingInTarget : MonoBehaviour
                 AC.shoot = false;
                 AC.MoveChar();
             }
+            foreach (GameObject go in US.FriendlyUnit ? UnitsAll.allUnitsListEnemy : UnitsAll.allUnitsList)
+                if (isTargetInFiringArc(go)) { SetTarget(go); break; }
         }
     }
     /// <summary>
