@@ -19,7 +19,7 @@ public static class BattleScene
 		gui.NeutralBuildBoostButton = Scenes.Button("Boost", null, new Vector3(700, 50, 150), null);
 		gui.firstSelect = Scenes.Obj("BoostBuild", null, new Vector3(150, 0, 40)).AddComponent<BoostBuild>();
 		gui.firstSelect.select = Scenes.Obj("Select", gui.firstSelect.gameObject, new Vector3(150, 0, 40));
-		Scenes.Box("Ground", null, new Vector3(400, -20, 400), new Vector3(1000, 1, 1000), 11);
+		Scenes.Box("Ground", null, new Vector3(400, -3, 400), new Vector3(1000, 1, 1000), 11);
 		Scenes.Obj("UnitManager", null, Vector3.zero).AddComponent<UnitManager>();
 		var fract = Scenes.Obj("FractionSettingsLite", null, Vector3.zero).AddComponent<FractionSettingsLite>();
 		var tutorial = Scenes.Obj("Tutorial", null, Vector3.zero).AddComponent<TutorialManagerBattle>();

@@ -37,8 +37,8 @@ public static class Host
 			case "quit": Application.Quit(); break;
 			default: Console.WriteLine("commands: press NAME, click X Y, key KEY, send NAME MESSAGE [ARG], wait SECONDS, load LEVEL, prefs, show NAME, quit"); break;
 		}
-		// A level loaded by the command gets its first frame (Start) before the next command.
-		if (Engine.Loads != loads && !Engine.Quitted) Engine.Frame();
+		// The game runs a frame after an input or a level load, as it would before the player looked again.
+		if ((Engine.Loads != loads || "press click key send".Contains(w[0])) && !Engine.Quitted) Engine.Frame();
 		return !Engine.Quitted;
 	}
 

@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Backspace, Tab }
+	public enum KeyCode { None, Escape }
 
 	public enum SystemLanguage { English, Russian, German, French, Spanish, Italian, Portuguese, Ukrainian, Chinese, Japanese, Korean, Unknown }
 
