@@ -6,9 +6,11 @@ using UnityEngine;
 
 public static class Host
 {
-	public static void Start(string level = "Main")
+	// prefsFile: where the saves are kept between runs (none: in memory only).
+	public static void Start(string level = "Main", string prefsFile = null)
 	{
 		Engine.Reset();
+		if (prefsFile != null) Engine.PrefsFile(prefsFile);
 		Engine.LayerNames[8] = "MapPart";
 		Engine.LayerNames[9] = "Unit";
 		Engine.LayerNames[10] = "T2DGUI";

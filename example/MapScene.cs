@@ -82,6 +82,7 @@ public static class MapScene
 		B("EndMove", gui, gui);
 		B("ShowHero", gui, gui);
 		B("CloseToBank", gui, gui);
+		B("ExitGame", gui, cam);
 		B("Close_Panel_Info", info, gui);
 		B("capture_this_territory", info, f1.gameObject);
 		(map.ButtonAtack = B("LoadScene", info, cam)).name = "ButtonAtack";

@@ -71,7 +71,7 @@ public static class Scenes
 		var control = menu.AddComponent<MainMenuControl>();
 		control.ID_Device = Text("ID_Device", menu, new Vector3(0, 100, 0));
 		control.Block = block;
-		string[] buttons = { "NewGame", "ClearGame", "MadRacerGame", "SRGame", "SCGame", "SCIGame" };
+		string[] buttons = { "NewGame", "LoadGlobalMap", "ClearGame", "MadRacerGame", "SRGame", "SCGame", "SCIGame" };
 		for (int i = 0; i < buttons.Length; i++) Button(buttons[i], menu, new Vector3(20 * i, 0, 0), menu);
 		Obj("Advertising", null, Vector3.zero).AddComponent<Advertising>();
 		Obj("GooglePlay", null, Vector3.zero).AddComponent<GooglePlay>();

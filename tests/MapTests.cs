@@ -112,6 +112,32 @@ public class MapTests
 	}
 
 	[Fact]
+	public void J32_ContinuingFindsTheMapAsItWasLeft()
+	{
+		Map("SkipTutorial", "Skip", "ST_ID1remaining_attacks", 3f);
+		Host.Press("Land_2");
+		Random.InitState(14);
+		Host.Press("capture_this_territory");
+		Host.Key(KeyCode.Escape);
+		Host.Key(KeyCode.Escape);
+		Assert.True(Application.loadedLevelName == "Main" && !Engine.Quitted);
+		Host.Press("LoadGlobalMap");
+		Assert.Equal("MainMap5", Application.loadedLevelName);
+		Assert.Equal(1, L(2).Fract.ID);
+		Assert.Equal(2, F(1).PointFraction);
+		Assert.Equal("2/10", Text("TextPoint"));
+	}
+
+	[Fact]
+	public void J33_ExitGameQuitsAndMarksTheTutorialSkipped()
+	{
+		Map();
+		Host.Press("ExitGame");
+		Assert.True(Engine.Quitted);
+		Assert.Equal("Skip", PlayerPrefs.GetString("SkipTutorial"));
+	}
+
+	[Fact]
 	public void EscapeBeforeTheTutorialIsSkippedMarksItAndReturns()
 	{
 		Map();

@@ -18,6 +18,8 @@ namespace UnityEngine
 		public static bool Quitted;
 		public static int Loads;
 		public static IDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
+		// Names the file that PlayerPrefs.Save writes, and reads what it holds.
+		public static void PrefsFile(string file) { PlayerPrefs.Read(file); }
 		// Any object of the scene by name, active or not (for the host's show command).
 		public static GameObject FindAny(string name) { return objects.FirstOrDefault(o => o.name == name); }
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -37,7 +39,7 @@ namespace UnityEngine
 			pendingLevel = null; Quitted = false; building = false;
 			Time.time = 0; Time.timeScale = 1;
 			Input.mousePosition = Vector3.zero; Input.held = Input.up = false; Input.keyUp = KeyCode.None;
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.DeleteAll(); PlayerPrefs.file = null;
 			Application.loadedLevelName = "";
 			Advertisement.ReadyZones = new List<string> { "defaultVideoAndPictureZone", "rewardedVideo" };
 			Advertisement.Result = ShowResult.Finished;

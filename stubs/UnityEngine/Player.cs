@@ -1,8 +1,10 @@
-// Stand-in for the Unity player's services: Time, Input (set by the host), PlayerPrefs (in memory),
-// Application, SystemInfo, Debug (printed) and WaitForSeconds.
+// Stand-in for the Unity player's services: Time, Input (set by the host), PlayerPrefs (in memory,
+// written to the host's file on Save and Quit), Application, SystemInfo, Debug (printed) and WaitForSeconds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -39,7 +41,22 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
+		// The host's file: a line a key, its type and its value, tab-separated; none, nothing is written.
+		internal static string file;
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type> { { "int", typeof(int) }, { "float", typeof(float) }, { "string", typeof(string) } };
+		public static void Save()
+		{
+			if (file == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+			File.WriteAllLines(file, values.Select(p => p.Key + "\t" + types.First(t => t.Value == p.Value.GetType()).Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+		}
+		internal static void Read(string path)
+		{
+			file = path;
+			if (!File.Exists(path)) return;
+			foreach (string[] line in File.ReadAllLines(path).Select(l => l.Split(new[] { '\t' }, 3)).Where(l => l.Length == 3))
+				values[line[0]] = Convert.ChangeType(line[2], types[line[1]], CultureInfo.InvariantCulture);
+		}
 	}
 
 	public static class Application
@@ -51,6 +68,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in Engine.objects.ToArray())
 				if (o.activeInHierarchy) Engine.Dispatch(o, "OnApplicationQuit", null);
+			PlayerPrefs.Save();
 			Engine.Quitted = true;
 		}
 		// The machine's UI language, by its English name ("Russian (Russia)" gives Russian).
