@@ -7,7 +7,7 @@ public static class Program
 {
 	public static void Main()
 	{
-		Host.Start("Main", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "strategy-game", "prefs.txt"));
+		Host.Start("Main", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "strategy-game", "prefs.txt"));
 		string line;
 		while (!UnityEngine.Engine.Quitted && (line = Console.ReadLine()) != null && Host.Run(line)) { }
 		if (!UnityEngine.Engine.Quitted) Host.Run("quit");

@@ -333,8 +333,8 @@ public class FractionSettings : MonoBehaviour {
 		}		
 		
 		
-		// These reads fall back to the current inspector values; count_attacks, MAX_count_attacks,
-		// Army and remaining_attacks below have no fallback and read as 0 when the key is missing.
+		// These reads fall back to the current inspector values; count_attacks, MAX_count_attacks
+		// and remaining_attacks below have no fallback and read as 0 when the key is missing.
 		LevelFraction = PlayerPrefs.GetInt ("ST_ID"+ID.ToString()+"LevelFraction",LevelFraction);
 		
 		PointFraction = PlayerPrefs.GetInt ("ST_ID"+ID.ToString()+"PointFraction",PointFraction);
@@ -346,7 +346,7 @@ public class FractionSettings : MonoBehaviour {
 		
 		MAX_count_attacks = PlayerPrefs.GetFloat ("ST_ID"+ID.ToString()+"MAX_count_attacks");
 		
-		Army = PlayerPrefs.GetInt ("ST_ID"+ID.ToString()+"Army");
+		Army = PlayerPrefs.GetInt ("ST_ID"+ID.ToString()+"Army",Army);
 		
 		remaining_attacks = PlayerPrefs.GetFloat ("ST_ID"+ID.ToString()+"remaining_attacks");
 		
@@ -389,8 +389,7 @@ public class FractionSettings : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Rebuilds the owned list and army_plus from scratch, so it can be called repeatedly. The
-	/// player also gains 50 minerals per owned region on every call: 4 regions give 200.
+	/// Rebuilds the owned list and army_plus from scratch, so it can be called repeatedly.
 	/// </summary>
 	public void SearchLandParts()// all parts of land of fraction
 	{
@@ -410,12 +409,6 @@ public class FractionSettings : MonoBehaviour {
 				army_plus += Mathf.RoundToInt (item.army);
 				temp_i++;
 			}
-		}
-
-		if(PlayerControl)
-		{
-			AddPlayerMineral(_LandParts.Count*50);
-			Debug.Log("--------ADDDDDDDDD MONEY");
 		}
 	}
 	
@@ -441,10 +434,11 @@ public class FractionSettings : MonoBehaviour {
 				
 				LandPartSettings _landPartSettingsTemp = Camera.main.gameObject.GetComponent<SelectMapPart>().SelectedLandSettings;
 				
+				remaining_attacks-=1;
 				// Must run before the roll because it sets precentWinMy.
 				precent_atack (_landPartSettingsTemp);
 				
-				int atack_roll = Random.Range(0,1000);
+				int atack_roll = Random.Range(0,100);
 				if(atack_roll <=precentWinMy)
 				{
 					
@@ -478,6 +472,12 @@ public class FractionSettings : MonoBehaviour {
 			return;
 		
 		SearchLandParts ();
+		// The player gains 50 minerals per owned region once a move: 4 regions give 200.
+		if(PlayerControl)
+		{
+			AddPlayerMineral(_LandParts.Count*50);
+			Debug.Log("--------ADDDDDDDDD MONEY");
+		}
 		
 		// Player gets three points per level: level 2 gives 6. Computer factions are reset to 2
 		// just below.
@@ -839,8 +839,7 @@ public class FractionSettings : MonoBehaviour {
 						if( _LandParts.Count >= StatusFractions[i].fract._LandParts.Count)
 						{					
 							
-							if(UnionMove ==10)
-								StatusFractions[i].trade = true;
+							StatusFractions[i].trade = true;
 							
 							StatusFractions[i].number_moves_trade = UnionMove;
 							
@@ -919,8 +918,7 @@ public class FractionSettings : MonoBehaviour {
 						if( _LandParts.Count >= StatusFractions[i].fract._LandParts.Count)
 						{					
 							
-							if(UnionMove ==10)
-								StatusFractions[i].union = true;
+							StatusFractions[i].union = true;
 							
 							StatusFractions[i].number_moves_union = UnionMove;
 							

@@ -59,12 +59,13 @@ public class GooglePlay : MonoBehaviour {
 			(delegate(bool success) {
 				if (success) {
 					Debug.Log ("You've successfully logged in");
+					PostLeaderBoard();
 				} else {
 					Debug.Log ("Login failed for some reason");
 				}
 			});
 		}
-		if (Social.localUser.authenticated) {
+		else {
             PostLeaderBoard();
 		}
 	}

@@ -55,7 +55,7 @@ public class MainMenuControl : MonoBehaviour
 
 	
 	/// <summary>
-	/// Only a finished ad loads a battle; skipped or failed results leave the menu as it is.
+	/// Only a finished ad loads a battle; skipped or failed results unblock the menu.
 	/// </summary>
 	void OnAdsComplete(ShowResult result)
 	{
@@ -69,6 +69,8 @@ public class MainMenuControl : MonoBehaviour
 				SpaceBattle();
 				
 		}
+		else
+			Block.SetActive(false);
 	}
 	
 	void LoadGlobalMap()

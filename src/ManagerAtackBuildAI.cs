@@ -47,7 +47,7 @@ public class ManagerAtackBuildAI : MonoBehaviour {
 	}
 	else
 	{
-	if(UnitsAll.BuildNeutral.Count > 0)
+	if(UnitsAll.BuildNeutral.Count > 0 && !obrabotka)
 		StartCoroutine("OtpravkaUnitNetral");
 	}	
 	}
@@ -60,11 +60,14 @@ public class ManagerAtackBuildAI : MonoBehaviour {
 		{
 		Debug.Log ("NEUTRAL COUNT = " + UnitsAll.BuildNeutral.Count);
 		count = 0;
+		obrabotka = true;
 		if(UnitsAll.BuildNeutral.Count > 0 && UnitsAll.allUnitsListEnemy.Count > 0)
 		{
 		dist = 10000;
-		foreach(GameObject go  in UnitsAll.allUnitsListEnemy){
+		// A copy, as units die during the waits.
+		foreach(GameObject go  in UnitsAll.allUnitsListEnemy.ToArray()){
 				yield return new WaitForSeconds(LevelStrong);
+				if(go == null) continue;
 				dist = 10000;
 				foreach(GameObject goB in UnitsAll.BuildNeutral)	
 					{
@@ -79,11 +82,13 @@ public class ManagerAtackBuildAI : MonoBehaviour {
 					}
 					}
 					lastObject = BuildNetralMinDist;
+					if(lastObject != null)
 					go.SendMessage("StartPathAI",lastObject.transform.position);
 			
 			}
 
 		}
+		obrabotka = false;
 	}
 
 void OtpravkaUnitRed()

@@ -123,6 +123,7 @@ public class NeutralBuildToWar : MonoBehaviour {
 		{
 			Acq_Time_Text.color = Color.white;
 			Invader = null;
+			obj = null;
 			Acq_Time_Show = Acq_Time;
 			Acq_Time_Text.text = Acq_Time_Show.ToString();
 			Acq_Time_Text.Commit();

@@ -77,10 +77,12 @@ public class NeutralToWarUnit : MonoBehaviour {
 		{
 			Acq_Time_Text.color = Color.white;
 			Invader = null;
+			obj = null;
 			Acq_Time_Show = Acq_Time;
 			Acq_Time_Text.text = Acq_Time_Show.ToString();
 			Acq_Time_Text.Commit();
 			
+			if(other.GetComponent<UnitSettings>() != null)
 			other.GetComponent<UnitSettings>().ZahvatBuild = false;
 				
 			Rot.enabled = false;

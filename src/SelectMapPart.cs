@@ -57,8 +57,8 @@ public class SelectMapPart : MonoBehaviour {
         Application.Quit();
     }
     /// <summary>
-    /// Only a finished view starts a mission. TypeBattles 0 loads a clean-up scene and 1 loads the
-    /// space battle; any other value does nothing.
+    /// Only a finished view starts a mission; a skipped or failed one unblocks the map. TypeBattles
+    /// 0 loads a clean-up scene and 1 loads the space battle; any other value does nothing.
     /// </summary>
     void OnAdsComplete(ShowResult result) {
         Debug.Log("OnAdsComplete:" + result.ToString());
@@ -72,6 +72,8 @@ public class SelectMapPart : MonoBehaviour {
                 SpaceBattle();
             }
         }
+        else
+            Block.SetActive(false);
     }
     /// <summary>
     /// TypeBattle is 0 for clean-up and 1 for the space battle. BuyRewarwed chooses the rewarded

@@ -70,7 +70,7 @@ public class ShotingInTarget : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        UnitsAll = GameObject.Find("UnitManager").GetComponent<UnitManager>();
+        UnitsAll = GameObject.Find("UnitManager")?.GetComponent<UnitManager>();
         CageNow = Cage;
         AC = GetComponent<AnimationControler>();
         RU = GetComponent<RanksUnits>();

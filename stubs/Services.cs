@@ -42,7 +42,8 @@ namespace UnityEngine.Cloud.Analytics
 
 namespace GooglePlayGames
 {
-	// Signs in at once and keeps the best score of each leaderboard.
+	// Signs in on the frame after it is asked, as the real one answers later, and keeps the best
+	// score of each leaderboard.
 	public class PlayGamesPlatform : ISocialPlatform, ILocalUser
 	{
 		public static PlayGamesPlatform Instance;
@@ -56,7 +57,16 @@ namespace GooglePlayGames
 			Social.Active = Instance;
 			return Instance;
 		}
-		public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
+		Action<bool> signingIn;
+		public void Authenticate(Action<bool> callback) { signingIn = callback; }
+		internal void Answer()
+		{
+			if (signingIn == null) return;
+			Action<bool> callback = signingIn;
+			signingIn = null;
+			authenticated = true;
+			callback(true);
+		}
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			long best;

@@ -101,9 +101,44 @@ public class BattleTests
 		Battle();
 		Transform enemy = O("Enemy_3").transform;
 		Vector3 was = enemy.position;
-		Host.Wait(9.5f);
+		Vector3[] builds = Units.BuildNeutral.Select(b => b.transform.position).ToArray();
+		// One send-out at a time: the enemies, two seconds apart, from 2 s until 8 s.
+		string log = MenuTests.Output(() => Host.Wait(7.9f));
+		Assert.Single(log.Split('\n'), l => l.StartsWith("NEUTRAL COUNT"));
+		Host.Wait(1.6f);
 		Assert.True(Vector3.Distance(enemy.position, was) > 3);
-		Assert.Contains(Units.BuildNeutral, b => Vector3.Angle(enemy.forward, b.transform.position - enemy.position) < 1);
+		Assert.Contains(builds, b => Vector3.Angle(enemy.forward, b - enemy.position) < 1);
+	}
+
+	// The ground lies in both triggers. A capture stops when its invader leaves, one without
+	// UnitSettings too.
+	[Fact]
+	public void ACaptureStopsWhenItsInvaderLeaves()
+	{
+		Battle();
+		Engine.FindAny("ManagerAtackBuildAI").SetActive(false);
+		Host.Wait(3);
+		O("Unit_3").transform.position = O("Unit_4").transform.position = new Vector3(500, 0, 500);
+		Host.Wait(11);
+		Assert.NotNull(O("NeutralBuild"));
+		Assert.Equal("10", C<tk2dTextMesh>("UnitTime").text);
+		GameObject crate = Scenes.Box("Crate", null, new Vector3(150, 0, 100), new Vector3(2, 2, 2), 9);
+		Host.Wait(0.1f);
+		crate.transform.position = new Vector3(500, 0, 0);
+		Host.Wait(0.1f);
+		Assert.False(C<NeutralToWarUnit>("NeutralUnit").Rot.enabled);
+	}
+
+	[Fact]
+	public void AUnitMadeBeforeTheUnitManagerFindsTargets()
+	{
+		Battle();
+		GameObject manager = O("UnitManager"), tank = C<NeutralToWarUnit>("NeutralUnit").NeutralToWar;
+		manager.name = "Later";
+		var unit = (GameObject)Object.Instantiate(tank, new Vector3(40, 0, 45), Quaternion.identity);
+		manager.name = "UnitManager";
+		Host.Wait(0.1f);
+		Assert.Equal(O("Enemy_1"), unit.GetComponent<ShotingInTarget>().Target);
 	}
 
 	[Fact]

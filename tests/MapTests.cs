@@ -39,7 +39,7 @@ public class MapTests
 	public void J08_EnteringTheMapLoadsTheFactions()
 	{
 		Map("ST_ID1mineral", 1000f, "ST_ID1LevelFraction", 3, "LP_ID5Fract", 0, "LP_ID6Fract", 0);
-		Assert.Equal("1100", Text("TextMineral"));
+		Assert.Equal("1000", Text("TextMineral"));
 		Assert.Equal("3", Text("TextLevel"));
 		Assert.Equal(100f, F(1).money_plus);
 		Assert.Equal(50f, F(1).mineral_plus);
@@ -93,6 +93,7 @@ public class MapTests
 		Host.Press("Land_3");
 		Host.Send("MainCamera", "ShowAds", battle);
 		Assert.StartsWith(level, Application.loadedLevelName);
+		if (level == "MainMap5") Assert.False(On("Block"));
 		Assert.Equal(fallback, ad.Watched);
 	}
 
@@ -149,8 +150,8 @@ public class MapTests
 
 	[Theory]
 	[InlineData(0, 14, false, 0, "0/10")]
-	[InlineData(3, 14, true, 2, "2/10")]
-	[InlineData(3, 1, false, 1, "1/10")]
+	[InlineData(3, 1, true, 2, "2/10")]
+	[InlineData(3, 2, false, 1, "1/10")]
 	public void J13_CaptureWithoutBattle(int points, int seed, bool won, int score, string text)
 	{
 		Map("ST_ID1remaining_attacks", (float)points);
@@ -162,8 +163,9 @@ public class MapTests
 		Assert.Equal(won ? Color.green : Color.yellow, L(2).GetComponent<tk2dSprite>().color);
 		Assert.Equal(score, F(1).PointFraction);
 		Assert.Equal(won ? 20f : 0f, F(1).energy_plus);
-		Assert.Equal(points == 0 ? 0 : won ? 4 : 2, F(1).Army);
+		Assert.Equal(points == 0 ? 5 : won ? 9 : 7, F(1).Army);
 		Assert.Equal(text, Text("TextPoint"));
+		Assert.Equal(points == 0 ? "0" : "2", Text("TextActionPoint"));
 	}
 
 	[Fact]
@@ -178,6 +180,7 @@ public class MapTests
 		Assert.Equal(2, F(1).StatusFractions[0].number_moves_union);
 		Assert.Equal(100f, F(1).money);
 		Assert.Equal(10f, F(1).food);
+		Assert.Equal(150f, F(1).mineral);
 		Assert.Same(F(2), L(4).Fract);
 		Assert.Equal(Color.red, L(4).GetComponent<tk2dSprite>().color);
 		Assert.True(!L(4).AtackEnemy && L(2).AtackEnemy && L(3).AtackEnemy && !L(5).AtackEnemy);
@@ -208,6 +211,8 @@ public class MapTests
 		Assert.Same(F(2), Get<GUIControlPanel>("GUIControlPanel").DWTalkFractions.FractTalk);
 		Host.Press("UnionsMove5");
 		Assert.True(On("TradeMove5") && On("TradeMove10"));
+		Host.Press("TradeMove5");
+		Assert.True(F(1).StatusFractions[0].union && F(1).StatusFractions[0].trade && F(2).StatusFractions[0].trade);
 		Host.Run("load MainMap5");
 		Assert.Equal(5, F(1).StatusFractions[0].number_moves_union);
 		Assert.True(F(1).StatusFractions[0].union && F(2).StatusFractions[0].union);
@@ -223,14 +228,14 @@ public class MapTests
 		Host.Press("SetAwardVoid");
 		Host.Press("SetAwardVoid");
 		Assert.Equal("1500", Text("TextMoney"));
-		Assert.Equal("8100", Text("TextMineral"));
+		Assert.Equal("8000", Text("TextMineral"));
 		Assert.Equal("YES", PlayerPrefs.GetString("Voited"));
 	}
 
 	[Fact]
 	public void J17_RecruitingNeedsArmyAndStocks()
 	{
-		Map("ST_ID1Army", 1, "ST_ID1money", 100f, "ST_ID1mineral", 100f);
+		Map("ST_ID1Army", 1, "ST_ID1money", 100f, "ST_ID1mineral", 200f);
 		Host.Send("Fraction_1", "SetSolder1Info", 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("Fraction_1_Unit0"));
 		Host.Send("Fraction_1", "SetSolder1Info", 1);
@@ -251,7 +256,7 @@ public class MapTests
 		Random.InitState(1);
 		Host.Press("capture_this_territory");
 		Assert.Equal("2", Text("TextLevel"));
-		Assert.Equal("10/20", Text("TextPoint"));
+		Assert.Equal("11/20", Text("TextPoint"));
 		Assert.Equal(2, PlayerPrefs.GetInt("ST_ID1LevelFraction"));
 	}
 
@@ -341,10 +346,10 @@ public class MapTests
 	}
 
 	[Theory]
-	[InlineData("BuyFreeMoney", true, ShowResult.Skipped, 500f, 100f)]
-	[InlineData("BuyFreeMinerals", true, ShowResult.Failed, 0f, 3100f)]
-	[InlineData("BuyFreeMoney", false, ShowResult.Skipped, 0f, 100f)]
-	[InlineData("BuyFreeMinerals", false, ShowResult.Failed, 0f, 100f)]
+	[InlineData("BuyFreeMoney", true, ShowResult.Skipped, 500f, 0f)]
+	[InlineData("BuyFreeMinerals", true, ShowResult.Failed, 0f, 3000f)]
+	[InlineData("BuyFreeMoney", false, ShowResult.Skipped, 0f, 0f)]
+	[InlineData("BuyFreeMinerals", false, ShowResult.Failed, 0f, 0f)]
 	public void ABankAdPaysOnlyWhenWatched(string button, bool fallback, ShowResult result, float money, float mineral)
 	{
 		Map();

@@ -9,7 +9,7 @@ using Xunit;
 
 public class MenuTests
 {
-	static string Output(Action action)
+	internal static string Output(Action action)
 	{
 		TextWriter was = Console.Out;
 		var output = new StringWriter();
@@ -45,6 +45,7 @@ public class MenuTests
 		var fallback = UnityEngine.Object.FindObjectOfType<Advertising>();
 		Host.Send("MainMenu", "ShowAds", battle);
 		Assert.StartsWith(level, Application.loadedLevelName);
+		if (level == "Main") Assert.Null(GameObject.Find("Block"));
 		Assert.Equal(fallbackVideos, fallback.Watched);
 	}
 
@@ -93,6 +94,15 @@ public class MenuTests
 		try { Host.Start(); }
 		finally { CultureInfo.CurrentUICulture = was; }
 		Assert.Equal(text, GameObject.Find("Label").GetComponent<tk2dTextMesh>().text);
+	}
+
+	[Fact]
+	public void SigningInAFrameLaterPostsTheScores()
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("WinnerCount", 3);
+		Host.Wait(0.1f);
+		Assert.Equal(3, PlayGamesPlatform.Instance.Scores["YOUR_LEADERBOARD_ID_WINNER"]);
 	}
 
 	[Fact]

@@ -64,6 +64,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
+			if (PlayGamesPlatform.Instance != null) PlayGamesPlatform.Instance.Answer();
 			List<MonoBehaviour> live = ActiveComponents().OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in live)
 				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
