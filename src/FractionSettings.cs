@@ -491,13 +491,13 @@ public class FractionSettings : MonoBehaviour {
 			{
 				// continue, not break: the loops keep walking but do nothing once points run out.
 				if(remaining_attacks<=0){continue;}
-				foreach (LandPartSettings _property_LPS in _landPartSettingsTemp.border_area_LPS) 
+				foreach (LandPartSettings _border_LPS in _landPartSettingsTemp.border_area_LPS) 
 				{
 					if(remaining_attacks<=0){continue;}
 					attac_union = false;
 					// Only foreign regions that are not capitals are attacked; the flag is reset
 					// for each neighbour.
-					if(_property_LPS.Fract.ID !=ID && _property_LPS.capital == false)
+					if(_border_LPS.Fract.ID !=ID && _border_LPS.capital == false)
 					{
 						attac_union = true; //атака
 					}
@@ -505,7 +505,7 @@ public class FractionSettings : MonoBehaviour {
 					if(attac_union == true)
 					{	
 						remaining_attacks-=1;
-						precent_atack(_property_LPS);
+						precent_atack(_border_LPS);
 						
 						// Roll is 0..299. With Strong 5 the bound is 150, so 151 of 300 rolls
 						// succeed; Strong 10 or more always succeeds.
@@ -514,8 +514,8 @@ public class FractionSettings : MonoBehaviour {
 						{
 							// A win only marks the region as attacked and records the attacker;
 							// ownership is not changed here.
-							_property_LPS.AtackEnemy = true;
-							_property_LPS.FractAtack = GetComponent<FractionSettings>();
+							_border_LPS.AtackEnemy = true;
+							_border_LPS.FractAtack = GetComponent<FractionSettings>();
 							
 							SetPoints(1);
 						}
@@ -561,20 +561,20 @@ public class FractionSettings : MonoBehaviour {
 	/// <summary>
 	/// Same formula as precent_atack, taking the faction directly.
 	/// </summary>
-	public void precent_union (FractionSettings go_LPS)
+	public void precent_union (FractionSettings go_fract)
 	{
 		precentWinMy = 0f;
 		
 		precentWinVrag = 0f;
 		
-		if(go_LPS.LevelFraction > LevelFraction)
+		if(go_fract.LevelFraction > LevelFraction)
 		{
-			precentWinVrag = 100f - ((float)LevelFraction/(float)go_LPS.LevelFraction/2*100);
+			precentWinVrag = 100f - ((float)LevelFraction/(float)go_fract.LevelFraction/2*100);
 			precentWinMy =100f - precentWinVrag;
 		}
 		else
 		{
-			precentWinMy =100f - ((float)go_LPS.LevelFraction/(float)LevelFraction/2*100);
+			precentWinMy =100f - ((float)go_fract.LevelFraction/(float)LevelFraction/2*100);
 			precentWinVrag = 100f - precentWinMy;
 		}
 		

@@ -147,13 +147,13 @@ ZRAnalytics.SendData("Реклама", "UnityAds", "Null", 0);
 	
 	void LoadClearBattle()
 	{
-		// Random.Range with ints excludes the upper bound, so Rrr is 0, 1 or 2.
-		int Rrr = Random.Range(0,3);
-		if(Rrr == 0)
+		// Random.Range with ints excludes the upper bound, so ChoiceScene is 0, 1 or 2.
+		int ChoiceScene = Random.Range(0,3);
+		if(ChoiceScene == 0)
 				Application.LoadLevel("SCN_LevelClear_M1");
-		if(Rrr == 1)
+		if(ChoiceScene == 1)
 				Application.LoadLevel("SCN_LevelClear_M2");
-		if(Rrr == 2)		
+		if(ChoiceScene == 2)		
 				Application.LoadLevel("SCN_LevelClear_M3");
 	}
 	

@@ -218,15 +218,15 @@ public class SelectMapPart : MonoBehaviour {
                     this.GUIControl.DWLandInfo.LevelDifficulty.Commit();
 
                     // The land counts as reachable if any neighbour is held by the player.
-                    bool BoodAtack=false;
+                    bool BordersPlayer=false;
                     foreach (LandPartSettings lpset in SelectedLandSettings.border_area_LPS) {
                         if (lpset.Fract.PlayerControl) {
-                            BoodAtack=true;
+                            BordersPlayer=true;
                         }
                     }
                     // Attack is offered for a non-player land that borders a player land, or for a
                     // player land with AtackEnemy set.
-                    if ((BoodAtack && !SelectedLandSettings.Fract.PlayerControl)||(SelectedLandSettings.Fract.PlayerControl&&SelectedLandSettings.AtackEnemy)) {
+                    if ((BordersPlayer && !SelectedLandSettings.Fract.PlayerControl)||(SelectedLandSettings.Fract.PlayerControl&&SelectedLandSettings.AtackEnemy)) {
                         ButtonAtack.SetActive(true);
                         ButtonClean.SetActive(false);
                         ButtonAtack.GetComponent<tk2dButton>().targetObject = gameObject;
