@@ -394,7 +394,6 @@ public class FractionSettings : MonoBehaviour {
 	public void SearchLandParts()// all parts of land of fraction
 	{
 	
-		int temp_i = 0;
 
 		
 		army_plus = 0;
@@ -407,14 +406,12 @@ public class FractionSettings : MonoBehaviour {
 				_LandParts.Add(item);
 				// Army values are rounded per region before summing: 2.4 and 2.6 give 2 + 3 = 5.
 				army_plus += Mathf.RoundToInt (item.army);
-				temp_i++;
 			}
 		}
 	}
 	
 	public void SetMoveCount()
 	{
-		count_attacks = 0;
 		// Level 2 gives 5.
 		count_attacks = LevelFraction + 3;
 	}
@@ -548,12 +545,12 @@ public class FractionSettings : MonoBehaviour {
 		
 		if(go_LPS.Fract.LevelFraction > LevelFraction)
 		{
-			precentWinVrag = 100f - ((float)LevelFraction/(float)go_LPS.Fract.LevelFraction/2*100);
+			precentWinVrag = 100f - ((float)LevelFraction/go_LPS.Fract.LevelFraction/2*100);
 			precentWinMy =100f - precentWinVrag;
 		}
 		else
 		{
-			precentWinMy =100f - ((float)go_LPS.Fract.LevelFraction/(float)LevelFraction/2*100);
+			precentWinMy =100f - ((float)go_LPS.Fract.LevelFraction/LevelFraction/2*100);
 			precentWinVrag = 100f - precentWinMy;
 		}
 		
@@ -569,12 +566,12 @@ public class FractionSettings : MonoBehaviour {
 		
 		if(go_fract.LevelFraction > LevelFraction)
 		{
-			precentWinVrag = 100f - ((float)LevelFraction/(float)go_fract.LevelFraction/2*100);
+			precentWinVrag = 100f - ((float)LevelFraction/go_fract.LevelFraction/2*100);
 			precentWinMy =100f - precentWinVrag;
 		}
 		else
 		{
-			precentWinMy =100f - ((float)go_fract.LevelFraction/(float)LevelFraction/2*100);
+			precentWinMy =100f - ((float)go_fract.LevelFraction/LevelFraction/2*100);
 			precentWinVrag = 100f - precentWinMy;
 		}
 		
