@@ -201,8 +201,6 @@ public class NeutralBuildToWar : MonoBehaviour {
 		go.GetComponent<PlantToUnit>().ResourceCountNow = ResourceCountNow;
 		go.GetComponent<PlantToUnit>().ID_Build = ID_Build;
 		
-		go.GetComponent<PlantToUnit>().ResourceCountWas = ResourceCountWas;
-		go.GetComponent<PlantToUnit>().ResourceCountNow = ResourceCountNow;
 		if(obj.FriendlyUnit)
 			go.GetComponent<PlantToUnit>().PlaneEnemy.SetActive(false);
 		else
