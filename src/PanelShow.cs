@@ -12,7 +12,7 @@ public class PanelShow : MonoBehaviour
 	
 	void Awake()
 	{
-		UIB = FindObjectOfType(typeof(UnitsUIBuild)) as UnitsUIBuild;
+		UIB = FindObjectOfType<UnitsUIBuild>();
 		PanelForCapitan = GameObject.Find("PanelForCapitan");
 		PanelForCapitan.SetActive(false);
 	}

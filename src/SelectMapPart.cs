@@ -195,7 +195,7 @@ public class SelectMapPart : MonoBehaviour {
                     TU.SetTutorial();
                     SettingsSelectedLand();
 					this.GUIControl.DWLandInfo.WindowsLandInfo.SetActive(true);
-					this.GUIControl.DWLandInfo.Panel_Land_Texture.spriteId = SelectedLand.GetComponent<tk2dSprite>().spriteId;
+					this.GUIControl.DWLandInfo.Panel_Land_Texture.spriteId = SelectedLand.spriteId;
 					// A capital shows the money icon; other lands show their own resource icon.
 					if(SelectedLandSettings.capital){
 						this.GUIControl.DWLandInfo.Panel_Land_Icon_Mineral.spriteId=SelectedLandSettings.money_em.GetComponent<tk2dSprite>().spriteId;

@@ -114,10 +114,7 @@ public class ShipSettings : MonoBehaviour
             Advertisement.Show(ADSVideoRewarwed, new ShowOptions
             {
                 pause = true,
-                resultCallback = result =>
-                {
-                    OnAdsComplete(result);
-                }
+                resultCallback = OnAdsComplete
             });
         }
         else if (Advertisement.isReady(ADSVideo))
@@ -127,10 +124,7 @@ public class ShipSettings : MonoBehaviour
             Advertisement.Show(ADSVideo, new ShowOptions
             {
                 pause = true,
-                resultCallback = result =>
-                { 
-                    OnAdsComplete(result);
-                }
+                resultCallback = OnAdsComplete
             });
         }
 
