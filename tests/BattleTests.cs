@@ -26,7 +26,7 @@ public class BattleTests
 	[Theory]
 	[InlineData("SCN_LevelClear_M1", "Hero")]
 	[InlineData("SCN_LevelSpace_M1", "Ship")]
-	public void J22_HeroAndShipTakeTheSavedStats(string level, string hero)
+	public void HeroAndShipTakeTheSavedStats(string level, string hero)
 	{
 		Host.Start();
 		PlayerPrefs.SetFloat("HP_Hero", 2000);
@@ -41,7 +41,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J24_UnitsOfBothSidesFindTargetsAndFire()
+	public void UnitsOfBothSidesFindTargetsAndFire()
 	{
 		Battle();
 		GameObject enemy = O("Enemy_1"), unit = O("Unit_1");
@@ -61,7 +61,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J25_AUnitCapturesTheNeutralBuildingForItsSide()
+	public void AUnitCapturesTheNeutralBuildingForItsSide()
 	{
 		Battle();
 		GameObject build = O("NeutralBuild");
@@ -82,7 +82,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J26_ANeutralUnitJoinsItsCaptorsSide()
+	public void ANeutralUnitJoinsItsCaptorsSide()
 	{
 		Battle();
 		GameObject neutral = O("NeutralUnit");
@@ -96,7 +96,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J27_TheEnemyAISendsUnitsToNeutralBuildings()
+	public void TheEnemyAISendsUnitsToNeutralBuildings()
 	{
 		Battle();
 		Transform enemy = O("Enemy_3").transform;
@@ -142,7 +142,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J28_TheFactoryBuildsUnitsForTheRallyPoint()
+	public void TheFactoryBuildsUnitsForTheRallyPoint()
 	{
 		Random.InitState(7);
 		Host.Start();
@@ -170,7 +170,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J29_TheCaptainShowsItsPanel()
+	public void TheCaptainShowsItsPanel()
 	{
 		Battle();
 		GameObject panel = Engine.FindAny("PanelForCapitan");
@@ -183,7 +183,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J30_AClickOnEmptyGroundHidesTheBoostButtonAndMarker()
+	public void AClickOnEmptyGroundHidesTheBoostButtonAndMarker()
 	{
 		Battle();
 		GameObject boost = O("Boost"), select = O("Select");
@@ -199,7 +199,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J31_ATutorialMinesCaptureStepsTheTutorial()
+	public void ATutorialMinesCaptureStepsTheTutorial()
 	{
 		Battle();
 		Assert.NotNull(O("TutorialStep_0"));

@@ -36,7 +36,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J08_EnteringTheMapLoadsTheFactions()
+	public void EnteringTheMapLoadsTheFactions()
 	{
 		Map("ST_ID1mineral", 1000f, "ST_ID1LevelFraction", 3, "LP_ID5Fract", 0, "LP_ID6Fract", 0);
 		Assert.Equal("1000", Text("TextMineral"));
@@ -50,7 +50,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J09_SelectingALandShowsItsInfoAndOffers()
+	public void SelectingALandShowsItsInfoAndOffers()
 	{
 		Map();
 		Host.Press("Land_2");
@@ -66,7 +66,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J10_AttackingALandSavesAndLoadsItsScene()
+	public void AttackingALandSavesAndLoadsItsScene()
 	{
 		Map();
 		Host.Press("Land_5");
@@ -84,7 +84,7 @@ public class MapTests
 	[InlineData(true, ShowResult.Finished, 1, "SCN_LevelSpace_M1", 0)]
 	[InlineData(true, ShowResult.Skipped, 0, "MainMap5", 0)]
 	[InlineData(true, ShowResult.Failed, 1, "MainMap5", 0)]
-	public void J11_CleanUpOrSpaceBattleAfterAnAd(bool ready, ShowResult result, int battle, string level, int fallback)
+	public void CleanUpOrSpaceBattleAfterAnAd(bool ready, ShowResult result, int battle, string level, int fallback)
 	{
 		Map();
 		if (!ready) Advertisement.ReadyZones.Clear();
@@ -98,7 +98,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J12_EscapeClosesWindowsThenReturnsToTheMenu()
+	public void EscapeClosesWindowsThenReturnsToTheMenu()
 	{
 		Map("SkipTutorial", "Skip");
 		Host.Press("Land_2");
@@ -113,7 +113,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J32_ContinuingFindsTheMapAsItWasLeft()
+	public void ContinuingFindsTheMapAsItWasLeft()
 	{
 		Map("SkipTutorial", "Skip", "ST_ID1remaining_attacks", 3f);
 		Host.Press("Land_2");
@@ -130,7 +130,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J33_ExitGameQuitsAndMarksTheTutorialSkipped()
+	public void ExitGameQuitsAndMarksTheTutorialSkipped()
 	{
 		Map();
 		Host.Press("ExitGame");
@@ -152,7 +152,7 @@ public class MapTests
 	[InlineData(0, 14, false, 0, "0/10")]
 	[InlineData(3, 1, true, 2, "2/10")]
 	[InlineData(3, 2, false, 1, "1/10")]
-	public void J13_CaptureWithoutBattle(int points, int seed, bool won, int score, string text)
+	public void CaptureWithoutBattle(int points, int seed, bool won, int score, string text)
 	{
 		Map("ST_ID1remaining_attacks", (float)points);
 		Host.Press("Land_2");
@@ -169,7 +169,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J14_EndOfMove()
+	public void EndOfMove()
 	{
 		Map("ST_ID1_F_ID0_NumberMoveUnion", 3, "LP_ID4AtackEnemy", 1, "LP_ID4FractAtack", 2, "LP_ID4NumberMoves", 2);
 		Assert.Equal(Color.green, L(4).GetComponent<tk2dSprite>().color);
@@ -203,7 +203,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J15_DiplomacyOffersAUnion()
+	public void DiplomacyOffersAUnion()
 	{
 		Map("ST_ID1remaining_attacks", 1f);
 		Host.Press("SetFractDialog");
@@ -219,7 +219,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J16_BankAdsAndTheOneTimeAward()
+	public void BankAdsAndTheOneTimeAward()
 	{
 		Map();
 		Host.Press("CloseToBank");
@@ -233,7 +233,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J17_RecruitingNeedsArmyAndStocks()
+	public void RecruitingNeedsArmyAndStocks()
 	{
 		Map("ST_ID1Army", 1, "ST_ID1money", 100f, "ST_ID1mineral", 200f);
 		Host.Send("Fraction_1", "SetSolder1Info", 0);
@@ -249,7 +249,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J18_PointsRaiseTheLevel()
+	public void PointsRaiseTheLevel()
 	{
 		Map("ST_ID1remaining_attacks", 1f, "ST_ID1PointFraction", 9);
 		Host.Press("Land_2");
@@ -277,7 +277,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J19_TheHeroScreenShowsStatsStepsAndCosts()
+	public void TheHeroScreenShowsStatsStepsAndCosts()
 	{
 		Map("HP_Hero_level", 2);
 		OpenHero();
@@ -300,7 +300,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J20_BuyingEachUpgrade()
+	public void BuyingEachUpgrade()
 	{
 		Map("ST_ID1money", 100000f);
 		OpenHero();
@@ -333,7 +333,7 @@ public class MapTests
 	[InlineData(false, ShowResult.Skipped, 1515f, 3)]
 	[InlineData(true, ShowResult.Skipped, 1500f, 2)]
 	[InlineData(true, ShowResult.Failed, 1500f, 2)]
-	public void J21_AFreeUpgradeAfterAnAd(bool ready, ShowResult result, float hp, int level)
+	public void AFreeUpgradeAfterAnAd(bool ready, ShowResult result, float hp, int level)
 	{
 		Map("HP_Hero_level", 2);
 		if (!ready) Advertisement.ReadyZones.Clear();
